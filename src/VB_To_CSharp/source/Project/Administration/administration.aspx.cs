@@ -67,6 +67,7 @@ public class navigation_administration : System.Web.UI.Page, System.Web.SessionS
 
             if (Convert.ToString(Session["UserID"]) != "Passwordstate\\EmergencyAccess")
             {
+                Session.Remove("ValidStatus");  // the last request's licence status is not this request's: the role checks below read it
                 ShowHideTreeNodes();
                 ExpandCollapseNodes();
                 EnableDisableResetPortalTreeNodes();
