@@ -43,7 +43,7 @@ namespace Telerik.Web.UI
     {
         internal RadTreeView TreeView;
         bool selected;
-        readonly Style style = new Style();
+        internal readonly Style Style = new Style();
         readonly List<RadTreeNode> nodes = new List<RadTreeNode>();
 
         public RadTreeNode() { Enabled = true; }
@@ -52,8 +52,8 @@ namespace Telerik.Web.UI
         public bool Expanded { get; set; }
         public bool Enabled { get; set; }
         public string ToolTip { get; set; }
-        public Color ForeColor { get { return style.ForeColor; } set { style.ForeColor = value; } }
-        public FontInfo Font { get { return style.Font; } }
+        public Color ForeColor { get { return Style.ForeColor; } set { Style.ForeColor = value; } }
+        public FontInfo Font { get { return Style.Font; } }
 
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public List<RadTreeNode> Nodes { get { return nodes; } }
@@ -67,8 +67,6 @@ namespace Telerik.Web.UI
                 selected = value;
             }
         }
-
-        internal Style Style { get { return style; } }
     }
 
     public class RadTreeNodeEventArgs : EventArgs
