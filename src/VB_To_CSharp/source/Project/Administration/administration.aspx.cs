@@ -71,7 +71,7 @@ public class navigation_administration : System.Web.UI.Page, System.Web.SessionS
                 ShowHideTreeNodes();
                 ExpandCollapseNodes();
                 EnableDisableResetPortalTreeNodes();
-                EnableDisableSiteLocatiomTreeNodes();
+                EnableDisableSiteLocationTreeNodes();
                 if (Request.QueryString["SelectNode"] == "PRAdministration")
                 {
                     RadTreeView1.FindNodeByValue("3").Selected = true;
@@ -85,7 +85,7 @@ public class navigation_administration : System.Web.UI.Page, System.Web.SessionS
             else
             {
                 EnableDisableResetPortalTreeNodes();
-                EnableDisableSiteLocatiomTreeNodes();
+                EnableDisableSiteLocationTreeNodes();
                 RadTreeView1.FindNodeByText("Passwordstate Administration").Expanded = true;
                 RadTreeView1.FindNodeByText("Remote Site Administration").Expanded = true;
                 RadTreeView1.FindNodeByText("Password Reset Portal Administration").Expanded = true;
@@ -227,7 +227,7 @@ public class navigation_administration : System.Web.UI.Page, System.Web.SessionS
         }
     }
 
-    public void EnableDisableSiteLocatiomTreeNodes()
+    public void EnableDisableSiteLocationTreeNodes()
     {
         int Status = Passwordstate.License.ValidateRemoteSiteLicenseKey();
         Session["ValidStatus"] = Status;
