@@ -114,8 +114,7 @@ public class navigation_administration : System.Web.UI.Page, System.Web.SessionS
 
     public void ExpandCollapseNodes()
     {
-        System.Data.DataTable dt = new DataTable();
-        dt = Passwordstate.SecurityAdmin.QueryAdminTreeViewStatus();
+        DataTable dt = Passwordstate.SecurityAdmin.QueryAdminTreeViewStatus();
 
         bool PasswordState_Expanded = true;
         bool PasswordResetPortal_Expanded = true;
